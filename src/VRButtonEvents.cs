@@ -1,0 +1,7 @@
+using UnityEngine;
+
+// The chosen ship, counted from 0 like VRModeEvent's ids.
+public class VRButtonEvents : MonoBehaviour
+{
+    public static int currentId;
+}
