@@ -44,7 +44,7 @@ public class LevelLoad : MonoBehaviour {
 
             levelId = TranslateIndexToLevelId(index);
 
-            string subLayer = "ship" + currentShipIndex;
+            string subLayer = "ship" + (currentShipIndex+1);
 
             string currentPlayCountKey = levelPlayStartPlayCountKey + levelId;
             string currentWinLossKey = winLossKey + levelId;
@@ -76,6 +76,7 @@ public class LevelLoad : MonoBehaviour {
             ae.AddLayer(lossCountLayerName);
             ae.AddLayer(levelId);
             ae.AddLayer(subLayer);
+            ae.Value = losses;
             NorlanorAnalytic.UnsafeReport(ae);
 
             ae = new AnalyticEvent(levelStartEventId);
@@ -83,6 +84,7 @@ public class LevelLoad : MonoBehaviour {
             ae.AddLayer(winCountLayerName);
             ae.AddLayer(levelId);
             ae.AddLayer(subLayer);
+            ae.Value = wins;
             NorlanorAnalytic.UnsafeReport(ae);
 
             ae = new AnalyticEvent(levelStartEventId);
@@ -136,6 +138,10 @@ public class LevelLoad : MonoBehaviour {
         string currentWinLossKey = winLossKey + levelId;
         string winLossToken = PlayerPrefs.GetString( currentWinLossKey, "0:0" );
         string[] winLoss = winLossToken.Split(':');
+        // This play's result is counted and stored before the end events read it.
+        int resultIndex = ScoreLabel.isWin ? 0 : 1;
+        winLoss[resultIndex] = (int.Parse( winLoss[resultIndex] ) + 1).ToString();
+        PlayerPrefs.SetString( currentWinLossKey, string.Join( ":", winLoss ) );
 
         System.TimeSpan playEndTime = System.DateTime.Now.Subtract( timePlayStart );
         // Each end event carries the level, ship and result layers first, then its own metric
