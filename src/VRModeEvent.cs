@@ -106,9 +106,7 @@ public class VRModeEvent : MonoBehaviour {
 			currentMode = this;
 			currentId = id;
 			
-			// Without DontRequireReceiver, Unity logs an error if no component here handles this
-			// message.
-			SendMessage("CameraModeChanged");
+			SendMessage("CameraModeChanged", SendMessageOptions.DontRequireReceiver);
 		}
 		colorblock.highlightedColor = hlcolor;
 		button.colors = colorblock;
