@@ -97,15 +97,13 @@ namespace UnityEngine
     public class Transform : Component
     {
         private readonly List<Transform> children = new List<Transform>();
-        private Transform parent;
         public Vector3 localScale = Vector3.one;
         public int childCount { get { return children.Count; } }
 
-        public void SetParent(Transform newParent)
+        // Only ever called on a new object, which has no parent yet.
+        public void SetParent(Transform parent)
         {
-            parent?.children.Remove(this);
-            parent = newParent;
-            parent?.children.Add(this);
+            parent.children.Add(this);
         }
 
         public Transform FindChild(string childName)
