@@ -196,9 +196,10 @@ public class LevelLoad : MonoBehaviour {
 
     bool IsShipUnlocked( int wins, string level )
     {
-        // Takes the number from a "spaceN" id, e.g. "space3" gives 3, so levelId must be one that
-        // TranslateIndexToLevelId produced.
-        int levelNumber = int.Parse( level.Replace("space", string.Empty) );
+        // Takes the number from a "spaceN" id, e.g. "space3" gives 3; a scene that is no level has
+        // no such id and gives 0, which unlocks nothing.
+        int levelNumber;
+        int.TryParse( ( level ?? string.Empty ).Replace("space", string.Empty), out levelNumber );
         int[] unlocking = new int[]{ 3, 4, 5, 6, 7 };
 
         // A ship unlock is reported only on the first win (win count exactly 1) of levels space3

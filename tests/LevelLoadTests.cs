@@ -64,5 +64,10 @@ public class LevelLoadTests : SceneTest
         Assert.Equal(6, loss.Length);
         Assert.Equal("level_play_end: space3/ship1/lose/loss_count = 1", loss[4]);
         Assert.Equal("2:1", PlayerPrefs.GetString("WinLossspace3"));
+        // A scene that is no level ends without a ship unlock, and without an error.
+        StartLevel(1, 0);
+        LoadScene(0);
+        Assert.Equal("level_play_end: /ship1/lose/Is Unlocked: False = 0", TakeLog()[5]);
+        Assert.Empty(errors.ToString());
     }
 }
