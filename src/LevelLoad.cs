@@ -146,51 +146,51 @@ public class LevelLoad : MonoBehaviour {
         System.TimeSpan playEndTime = System.DateTime.Now.Subtract( timePlayStart );
         // Each end event carries the level, ship and result layers first, then its own metric
         // layer.
-        ae = AddCruft( levelId, subLayer, result );
+        ae = CreateLevelEndEvent( levelId, subLayer, result );
         ae.AddLayer("play_time_duration");
         ae.Value = (float)playEndTime.TotalSeconds;
         NorlanorAnalytic.UnsafeReport( ae );
 
-        ae = AddCruft( levelId, subLayer, result );
+        ae = CreateLevelEndEvent( levelId, subLayer, result );
         ae.AddLayer("total_shots_fired");
         ae.Value = Cosmos.WeaponLauncher.shotsFired;
         NorlanorAnalytic.UnsafeReport( ae );
 
-        ae = AddCruft( levelId, subLayer, result );
+        ae = CreateLevelEndEvent( levelId, subLayer, result );
         ae.AddLayer( playCountLayerName );
         ae.Value = currentPlayCount;
         NorlanorAnalytic.UnsafeReport( ae );
 
-        ae = AddCruft( levelId, subLayer, result );
+        ae = CreateLevelEndEvent( levelId, subLayer, result );
         ae.AddLayer( winCountLayerName );
         ae.Value = float.Parse( winLoss[0] );
         NorlanorAnalytic.UnsafeReport( ae );
 
-        ae = AddCruft( levelId, subLayer, result );
+        ae = CreateLevelEndEvent( levelId, subLayer, result );
         ae.AddLayer( lossCountLayerName );
         ae.Value = float.Parse( winLoss[1] );
         NorlanorAnalytic.UnsafeReport( ae );
 
-        ae = AddCruft( levelId, subLayer, result );
+        ae = CreateLevelEndEvent( levelId, subLayer, result );
         ae.AddLayer( GetShipUnlockAnalytic(winLoss[0], levelId) );
         NorlanorAnalytic.UnsafeReport( ae );
     }
 
-    AnalyticEvent AddCruft( params string[] bunchOfStrings )
+    AnalyticEvent CreateLevelEndEvent( params string[] layers )
     {
         AnalyticEvent ae = new AnalyticEvent( levelEndEventId );
         ae.EventId = levelEndEventId;
-        foreach( string str in bunchOfStrings )
+        foreach( string layer in layers )
         {
-            ae.AddLayer( str );
+            ae.AddLayer( layer );
         }
 
         return ae;
     }
 
-    string GetShipUnlockAnalytic( string winLossToken, string levelId )
+    string GetShipUnlockAnalytic( string winCount, string levelId )
     {
-        bool isUnlocked = IsShipUnlocked( int.Parse(winLossToken), levelId );
+        bool isUnlocked = IsShipUnlocked( int.Parse(winCount), levelId );
         return string.Format("Is Unlocked: {0}", isUnlocked);
     }
 
