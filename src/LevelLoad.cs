@@ -49,10 +49,9 @@ public class LevelLoad : MonoBehaviour {
             string currentPlayCountKey = levelPlayStartPlayCountKey + levelId;
             string currentWinLossKey = winLossKey + levelId;
             
-            int currentPlayCount = PlayerPrefs.GetInt(currentPlayCountKey, 0);
             // The play count persists in PlayerPrefs and is stored before any event is sent, so
             // OnDestroy reads the count that includes this play.
-            currentPlayCount = PlayerPrefs.GetInt(currentPlayCountKey) + 1;
+            int currentPlayCount = PlayerPrefs.GetInt(currentPlayCountKey) + 1;
 
             PlayerPrefs.SetInt( currentPlayCountKey, currentPlayCount );
 
